@@ -187,6 +187,7 @@ namespace LogicGames2
 
         private void WaterTileChanged(BoardTile tile)
         {
+            FillRegionNeighboursWithWater(tile.Index, tile.CurrentContentType, new List<int>());
         }
 
         /// <summary>
