@@ -1,0 +1,136 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+using TileSide = LogicGames2.BorderPathBaseBoardPage.TileSide;
+
+namespace LogicGames2.Tests
+{
+  /// <summary>
+  /// Walls and lines drawn by touching tile sides, and the regions they make.
+  /// </summary>
+  public class BorderAndLineTests
+  {
+    [Fact]
+    public void ASideTapWallsBothTilesUndoTakesItBackAndTheEdgeIsRefused()
+    {
+      var tiles = Phone.Tiles(Phone.Open(GameType.Meadows)).Cast<BorderPathBoardTile>().ToList();
+
+      Phone.Touch(tiles[0], TileSide.Right);
+      Assert.Equal(TileSide.Right, tiles[0].MarkedBorderPath);
+      Assert.Equal(TileSide.Left, tiles[1].MarkedBorderPath);
+
+      Phone.Press("Undo");
+      Phone.Touch(tiles[0], TileSide.Left);
+      Phone.Touch(tiles[0], TileSide.None);
+      Assert.Equal(TileSide.None, tiles[0].MarkedBorderPath | tiles[1].MarkedBorderPath);
+    }
+
+    [Theory]
+    [InlineData(GameType.TetrominoPegs)]
+    [InlineData(GameType.FlowerBeds)]
+    public void ASideFacingAPegOrHedgeCannotBeTapped(GameType game)
+    {
+      var page = Phone.Open(game);
+      var tiles = Phone.Tiles(page).Cast<BorderPathBoardTile>().ToList();
+      var setup = Phone.Field<string>(page, "initialSetup");
+      var size = Phone.Field<int>(page, "boardSize");
+
+      var tile = tiles.First(t => setup[t.Index] != '#' && t.Index % size < size - 1 && setup[t.Index + 1] == '#');
+      var before = tile.MarkedBorderPath;
+      Phone.Touch(tile, TileSide.Right);
+
+      Assert.Equal(before, tile.MarkedBorderPath);
+      Assert.True(before.HasFlag(TileSide.Right));
+    }
+
+    [Fact]
+    public void ALineTapJoinsTwoTileCentresAndUndoSplitsThem()
+    {
+      var tiles = Phone.Tiles(Phone.Open(GameType.Kuroshiro)).Cast<LinePathBoardTile>().ToList();
+
+      Phone.Touch(tiles[1], TileSide.Left);
+      Phone.Touch(tiles[0], TileSide.Top);
+      Assert.Equal(TileSide.Right, tiles[0].LinePathValues);
+      Assert.Equal(TileSide.Left, tiles[1].LinePathValues);
+      Assert.Equal(TileSide.None, tiles[0].MarkedBorderPath);
+
+      Phone.Press("Undo");
+      Assert.Equal(TileSide.None, tiles[0].LinePathValues | tiles[1].LinePathValues);
+    }
+
+    [Fact]
+    public void KoburinsHoldTogglesTheFullMark()
+    {
+      var page = Phone.Open(GameType.Koburin);
+      var tile = Phone.Tiles(page)[Phone.Field<string>(page, "initialSetup").IndexOf('.')];
+
+      tile.PerformLongClick();
+      Assert.Equal(BaseBoardPage.BoardTileContentType.FullSure, tile.CurrentContentType);
+      tile.PerformLongClick();
+      Assert.Equal(0, tile.ContentIndex);
+      Phone.Press("Undo");
+      Assert.Equal(1, tile.ContentIndex);
+    }
+
+    [Theory]
+    [InlineData(GameType.FreePlanks, true, "wood horizontal.jpg")]
+    [InlineData(GameType.Meadows, true, "forest.png")]
+    [InlineData(GameType.FlowerBedsAndPonds, true, "forest.png")]
+    [InlineData(GameType.FlowerBedsAndPonds, false, "sea.png")]
+    [InlineData(GameType.TetrominoPegs, false, "tetris_")]
+    public void ClosingARegionFillsIt(GameType game, bool withO, string image)
+    {
+      var page = Phone.Open(game);
+      var tiles = Phone.Tiles(page).Cast<BorderPathBoardTile>().ToList();
+      var setup = Phone.Field<string>(page, "initialSetup");
+      var solution = Phone.Field<string>(page, "solutionString");
+      var size = Phone.Field<int>(page, "boardSize");
+
+      var regions = game == GameType.TetrominoPegs ? RegionHelper.FindRegionsList(WallsBetween(solution, size), size)
+        : RegionHelper.FindRegionsList(solution, size);
+      var region = regions.First(r => r.Any(i => setup[i] == 'O') == withO && !r.All(i => setup[i] == '#'));
+      Assert.DoesNotContain(image, Phone.Drawn(tiles[region[0]]));
+
+      foreach (var i in region)
+        foreach (var side in new[] { TileSide.Left, TileSide.Top, TileSide.Right, TileSide.Bottom })
+          if (BoardHelper.GetTileAt(Phone.Tiles(page), side, i) is BoardTile other && !region.Contains(other.Index) && !tiles[i].MarkedBorderPath.HasFlag(side))
+            Phone.Touch(tiles[i], side);
+
+      Assert.All(region, i => Assert.Contains("image Images/TileContent/" + image, Phone.Drawn(tiles[i])));
+    }
+
+    [Theory]
+    [InlineData("40" + "40", new[] { 0, 2 })]
+    [InlineData("01" + "01", new[] { 0, 2 })]
+    [InlineData("00" + "00", new[] { 0, 1, 2, 3 })]
+    public void RegionsSplitWhereEitherTileHasTheWall(string layout, int[] firstRegion)
+    {
+      Assert.Equal(firstRegion, RegionHelper.FindRegionsList(layout, 2)[0]);
+    }
+
+    [Fact]
+    public void LitsoRegionsAreNamedByTheirShapeOrDotted()
+    {
+      var labels = "aaaap" + "ssttt" + "xsstl" + "oomml" + "oomll";
+      var letters = RegionHelper.FindLitsoRegions(WallsBetween(labels, 5), 5, "....#" + new string('.', 20));
+
+      Assert.Equal("IIII#" + "SSTTT" + ".SSTL" + "OO..L" + "OO.LL", new string(letters));
+    }
+
+    /// <summary>
+    /// The border layout with a wall between every two neighbours with different labels.
+    /// </summary>
+    private static string WallsBetween(string labels, int size)
+    {
+      var sides = new[] { TileSide.Left, TileSide.Top, TileSide.Right, TileSide.Bottom };
+      return new string(labels.Select((label, i) => Helpers.GetCharEsa(sides.Where(side => Neighbour(i, side, size) is int n && labels[n] != label).Sum(side => (int)side))).ToArray());
+    }
+
+    private static int? Neighbour(int i, TileSide side, int size)
+    {
+      int row = i / size + (side == TileSide.Bottom ? 1 : side == TileSide.Top ? -1 : 0);
+      int column = i % size + (side == TileSide.Right ? 1 : side == TileSide.Left ? -1 : 0);
+      return row < 0 || column < 0 || row >= size || column >= size ? null : row * size + column;
+    }
+  }
+}
