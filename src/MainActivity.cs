@@ -17,7 +17,7 @@ namespace LogicGames2
     {
       base.OnCreate(savedInstanceState);
 
-      InAppBillingHelper.LoadPurchases(this);
+      _ = InAppBillingHelper.LoadPurchases(this);
 
       var layout = new LinearLayout(this) { Orientation = Orientation.Vertical };
 
