@@ -26,7 +26,7 @@ namespace LogicGames2
 
     public static string GetArrow(Direction direction, ArrowColour colour)
     {
-      return string.Format("Images/128/arrow_{0}_{1}.png", direction, colour).ToLowerInvariant();
+      return "Images/128/arrow_" + (direction + "_" + colour).ToLowerInvariant() + ".png";
     }
 
     /// <summary>
