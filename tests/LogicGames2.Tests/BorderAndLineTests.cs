@@ -92,7 +92,7 @@ namespace LogicGames2.Tests
       Assert.DoesNotContain(image, Phone.Drawn(tiles[region[0]]));
 
       foreach (var i in region)
-        foreach (var side in new[] { TileSide.Left, TileSide.Top, TileSide.Right, TileSide.Bottom })
+        foreach (var side in BoardHelper.Sides)
           if (BoardHelper.GetTileAt(Phone.Tiles(page), side, i) is BoardTile other && !region.Contains(other.Index) && !tiles[i].MarkedBorderPath.HasFlag(side))
             Phone.Touch(tiles[i], side);
 
@@ -122,15 +122,8 @@ namespace LogicGames2.Tests
     /// </summary>
     private static string WallsBetween(string labels, int size)
     {
-      var sides = new[] { TileSide.Left, TileSide.Top, TileSide.Right, TileSide.Bottom };
-      return new string(labels.Select((label, i) => Helpers.GetCharEsa(sides.Where(side => Neighbour(i, side, size) is int n && labels[n] != label).Sum(side => (int)side))).ToArray());
-    }
-
-    private static int? Neighbour(int i, TileSide side, int size)
-    {
-      int row = i / size + (side == TileSide.Bottom ? 1 : side == TileSide.Top ? -1 : 0);
-      int column = i % size + (side == TileSide.Right ? 1 : side == TileSide.Left ? -1 : 0);
-      return row < 0 || column < 0 || row >= size || column >= size ? null : row * size + column;
+      return new string(labels.Select((label, i) => Helpers.GetCharEsa(BoardHelper.Sides
+        .Where(side => BoardHelper.NeighbourIndex(size, side, i) is int n && n >= 0 && labels[n] != label).Sum(side => (int)side))).ToArray());
     }
   }
 }
