@@ -14,7 +14,6 @@ namespace Android.Gms.Ads
 
     public AdView(Context context) : base(context) { }
 
-    public string AdUnitId { get; set; }
     public bool IsLoaded { get; private set; }
 
     public void LoadAd(AdRequest request) => IsLoaded = true;

@@ -31,8 +31,6 @@ namespace Android.App
 
     public View ContentView { get; private set; }
 
-    public bool IsFinishing { get; private set; }
-
     protected virtual void OnCreate(Bundle savedInstanceState) { }
 
     internal void PerformCreate(Bundle savedInstanceState) => OnCreate(savedInstanceState);
@@ -70,7 +68,6 @@ namespace Android.App
 
     public void Finish()
     {
-      IsFinishing = true;
       ActivityHost.Remove(this);
     }
   }
@@ -91,8 +88,6 @@ namespace Android.App
     static readonly List<Activity> Activities = new List<Activity>();
 
     public static Activity Top => Activities.Count == 0 ? null : Activities[Activities.Count - 1];
-
-    public static IReadOnlyList<Activity> BackStack => Activities.ToArray();
 
     public static Activity StartLauncher(Assembly app)
     {

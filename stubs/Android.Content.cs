@@ -22,7 +22,7 @@ namespace Android.Content
   /// <summary>Names the activity class to start and carries its extras.</summary>
   public class Intent
   {
-    readonly Dictionary<string, object> extras = new Dictionary<string, object>();
+    readonly Dictionary<string, int> extras = new Dictionary<string, int>();
 
     public Intent(Context packageContext, Type type)
     {
@@ -40,15 +40,7 @@ namespace Android.Content
       return this;
     }
 
-    public Intent PutExtra(string name, string value)
-    {
-      extras[name] = value;
-      return this;
-    }
-
-    public int GetIntExtra(string name, int defaultValue) => extras.TryGetValue(name, out var value) && value is int number ? number : defaultValue;
-
-    public string GetStringExtra(string name) => extras.TryGetValue(name, out var value) ? value as string : null;
+    public int GetIntExtra(string name, int defaultValue) => extras.TryGetValue(name, out var value) ? value : defaultValue;
   }
 
   /// <summary>Key-value settings that survive between pages.</summary>
@@ -58,13 +50,12 @@ namespace Android.Content
     ISharedPreferencesEditor Edit();
   }
 
-  /// <summary>Staged changes to shared preferences; they take effect on Apply or Commit.</summary>
+  /// <summary>Staged changes to shared preferences; they take effect on Apply.</summary>
   public interface ISharedPreferencesEditor
   {
     ISharedPreferencesEditor PutBoolean(string key, bool value);
     ISharedPreferencesEditor Clear();
     void Apply();
-    bool Commit();
   }
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Android's Android.Graphics namespaces (Android.Graphics, .Drawables): colours,
 // paints and shapes; a Canvas that renders nothing but records what was drawn; bitmaps that remember
-// their asset name and read their size from the PNG/JPEG header.
+// their asset name.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,13 +27,7 @@ namespace Android.Graphics
 
     public static Color Black => new Color(0, 0, 0);
     public static Color White => new Color(255, 255, 255);
-    public static Color Transparent => new Color(0, 0, 0, 0);
     public static Color Gray => new Color(128, 128, 128);
-    public static Color Red => new Color(255, 0, 0);
-    public static Color Green => new Color(0, 128, 0);
-    public static Color Blue => new Color(0, 0, 255);
-    public static Color Yellow => new Color(255, 255, 0);
-    public static Color Cyan => new Color(0, 255, 255);
 
     public bool Equals(Color other) => R == other.R && G == other.G && B == other.B && A == other.A;
 
@@ -94,27 +88,11 @@ namespace Android.Graphics
       Right = right;
       Bottom = bottom;
     }
-
-    public float Width() => Right - Left;
-
-    public float Height() => Bottom - Top;
   }
 
-  /// <summary>A rectangle with int edges.</summary>
+  /// <summary>A rectangle with int edges; only the type of DrawBitmap's source rectangle here.</summary>
   public class Rect
   {
-    public int Left;
-    public int Top;
-    public int Right;
-    public int Bottom;
-
-    public Rect(int left, int top, int right, int bottom)
-    {
-      Left = left;
-      Top = top;
-      Right = right;
-      Bottom = bottom;
-    }
   }
 
   /// <summary>A polygon outline; the stand-in keeps no geometry since nothing is rendered.</summary>
@@ -148,27 +126,21 @@ namespace Android.Graphics
 
     public void DrawLine(float x1, float y1, float x2, float y2, Paint paint) => Shape("line", paint);
 
-    public void DrawColor(Color color) => drawn.Add("fill " + color);
-
     void Shape(string kind, Paint paint) => drawn.Add(paint?.GetStyle() == Paint.Style.Stroke ? kind + " outline" : kind);
   }
 
-  /// <summary>A decoded image: its asset name (when read from Assets) and its size.</summary>
+  /// <summary>A decoded image; it remembers its asset name (when read from Assets).</summary>
   public class Bitmap : Java.Lang.Object
   {
-    internal Bitmap(string assetName, int width, int height)
+    internal Bitmap(string assetName)
     {
       AssetName = assetName;
-      Width = width;
-      Height = height;
     }
 
     public string AssetName { get; }
-    public int Width { get; }
-    public int Height { get; }
   }
 
-  /// <summary>Reads image streams into Bitmaps (size from the PNG IHDR or JPEG SOF header).</summary>
+  /// <summary>Reads image streams into Bitmaps.</summary>
   public static class BitmapFactory
   {
     public static Bitmap DecodeStream(Stream stream)
@@ -177,11 +149,8 @@ namespace Android.Graphics
       {
         return null;
       }
-      var data = new MemoryStream();
-      stream.CopyTo(data);
-      var bytes = data.ToArray();
-      var (width, height) = PngSize(bytes) ?? JpegSize(bytes) ?? (0, 0);
-      return new Bitmap(AssetName(stream), width, height);
+      stream.CopyTo(Stream.Null);
+      return new Bitmap(AssetName(stream));
     }
 
     static string AssetName(Stream stream)
@@ -197,55 +166,6 @@ namespace Android.Graphics
         return null;
       }
       return relative.Replace('\\', '/');
-    }
-
-    static (int, int)? PngSize(byte[] b)
-    {
-      byte[] signature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
-      if (b.Length < 24 || !b.AsSpan(0, 8).SequenceEqual(signature) || b[12] != 'I' || b[13] != 'H' || b[14] != 'D' || b[15] != 'R')
-      {
-        return null;
-      }
-      return (BigEndian(b, 16, 4), BigEndian(b, 20, 4));
-    }
-
-    static (int, int)? JpegSize(byte[] b)
-    {
-      if (b.Length < 4 || b[0] != 0xFF || b[1] != 0xD8)
-      {
-        return null;
-      }
-      var i = 2;
-      while (i + 3 < b.Length && b[i] == 0xFF)
-      {
-        var marker = b[i + 1];
-        if (marker == 0xFF)
-        {
-          i++;
-          continue;
-        }
-        if (marker == 0x01 || (marker >= 0xD0 && marker <= 0xD9))
-        {
-          i += 2;
-          continue;
-        }
-        if ((marker == 0xC0 || marker == 0xC2) && i + 8 < b.Length)
-        {
-          return (BigEndian(b, i + 7, 2), BigEndian(b, i + 5, 2));
-        }
-        i += 2 + BigEndian(b, i + 2, 2);
-      }
-      return null;
-    }
-
-    static int BigEndian(byte[] b, int offset, int count)
-    {
-      var value = 0;
-      for (var k = 0; k < count; k++)
-      {
-        value = (value << 8) | b[offset + k];
-      }
-      return value;
     }
   }
 }

@@ -28,7 +28,7 @@ namespace Android.Preferences
 
       public ISharedPreferencesEditor Edit() => new Editor(this);
 
-      /// <summary>Collects puts and a clear; applies them (clear first, as Android does) on Apply/Commit.</summary>
+      /// <summary>Collects puts and a clear; applies them (clear first, as Android does) on Apply.</summary>
       sealed class Editor : ISharedPreferencesEditor
       {
         readonly MemoryPreferences owner;
@@ -52,9 +52,7 @@ namespace Android.Preferences
           return this;
         }
 
-        public void Apply() => Commit();
-
-        public bool Commit()
+        public void Apply()
         {
           lock (owner.gate)
           {
@@ -69,7 +67,6 @@ namespace Android.Preferences
           }
           clear = false;
           staged.Clear();
-          return true;
         }
       }
     }
