@@ -125,8 +125,7 @@ namespace LogicGames2
         }
 
         /// <summary>
-        /// Only a filled square must match '#'; a circle or empty tile must match '.'. A tile
-        /// holding a note is not checked at all.
+        /// Only a filled square must match '#'; a circle, a note or an empty tile must match '.'.
         /// </summary>
         protected override bool CheckSolution(bool highlightError)
         {
@@ -143,7 +142,7 @@ namespace LogicGames2
                     }
                     return false;
                 }
-                else if ((tile.CurrentContentType == BoardTileContentType.FullSure && tile.GetCurrentFullShape() == FillShape.EmptyCircle) || tile.CurrentContentType == BoardTileContentType.EmptyUndefined)
+                else if ((tile.CurrentContentType == BoardTileContentType.FullSure && tile.GetCurrentFullShape() == FillShape.EmptyCircle) || tile.CurrentContentType == BoardTileContentType.EmptyUndefined || tile.CurrentContentType == BoardTileContentType.Note)
                 {
                     if (solutionString[i] != '.')
                     {

@@ -99,6 +99,19 @@ namespace LogicGames2.Tests
       Assert.Equal(start, tiles.Select(Phone.Drawn));
     }
 
+    [Fact]
+    public void NumberCrossCountsANoteAsATileNotCrossedOut()
+    {
+      var page = Phone.Open(GameType.NumberCross);
+      var tiles = Phone.Tiles(page);
+      var crossedOut = Enumerable.Range(0, tiles.Count).Where(i => Phone.Field<string>(page, "solutionString")[i] == '#').ToList();
+      crossedOut.ForEach(i => tiles[i].PerformLongClick());
+
+      Phone.Press("Hint");
+      Assert.Equal(BoardTileContentType.FullSure, tiles[crossedOut[0]].CurrentContentType);
+      Assert.False(Phone.SolvedShown);
+    }
+
     [Theory]
     [InlineData('7', 'Z', 7)]
     [InlineData('F', 'F', 15)]
