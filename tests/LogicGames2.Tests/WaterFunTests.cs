@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using static LogicGames2.BaseBoardPage;
@@ -23,6 +24,25 @@ namespace LogicGames2.Tests
       tiles[5].PerformClick();
       Assert.All(Contents(5, 6, 10, 11), content => Assert.Equal(BoardTileContentType.Image, content));
       Assert.All(Contents(0, 1), content => Assert.Equal(BoardTileContentType.EmptySure, content));
+    }
+
+    [Fact]
+    public void EachUndoAfterAFloodTakesBackOneTileUntilTheStartingBoard()
+    {
+      var page = Phone.Open(GameType.WaterFun);
+      var tiles = Phone.Tiles(page);
+      var start = tiles.Select(Phone.Drawn).ToList();
+      tiles[5].PerformClick();
+      tiles[5].PerformClick();
+
+      while (Phone.Field<List<TileStatus>>(page, "puzzleStatus").Count > 0)
+      {
+        var board = tiles.Select(Phone.Drawn).ToList();
+        Phone.Press("Undo");
+        Assert.Single(tiles.Where((tile, i) => Phone.Drawn(tile) != board[i]));
+      }
+
+      Assert.Equal(start, tiles.Select(Phone.Drawn));
     }
   }
 }
