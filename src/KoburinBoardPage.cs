@@ -138,7 +138,7 @@ namespace LogicGames2
 			else
 			{
 				// Clearing the full mark first lets the line fix apply to a plain cell.
-				tile.ContentIndex = 0;
+				if (tile.ContentIndex != 0) puzzleStatus.Add(tile.ChangeContent(0));
 				LinePathBoardTile lpTile = (LinePathBoardTile)tile;
 				int intValue = ParseCharEsa(solutionString[tile.Index]);
 				TileSide solutionTileSide = (TileSide)intValue;
