@@ -119,8 +119,9 @@ namespace LogicGames2.Example
     }
 
     /// <summary>
-    /// What the tile drew (texts, image names, shapes) and, for border and line tiles, the sides
-    /// marked, as letters of left, top, right, bottom.
+    /// What the tile drew (texts, image names with an opacity below full, shapes) and, as letters
+    /// of left, top, right, bottom: for border and line tiles the sides marked, for other tiles
+    /// the sides drawn thicker than their thinnest (region walls).
     /// </summary>
     private static string Describe(BoardTile tile)
     {
@@ -128,18 +129,30 @@ namespace LogicGames2.Example
       tile.Draw(canvas);
 
       var drawn = canvas.Drawn.Where(d => !d.StartsWith("line")).Select(d => d.StartsWith("text ") ? d.Substring(5)
-        : d.StartsWith("image ") ? System.IO.Path.GetFileNameWithoutExtension(d.Substring(6)) : d).ToList();
+        : d.StartsWith("image ") ? System.IO.Path.GetFileNameWithoutExtension(d.Split('@')[0]) + d.Substring(d.Split('@')[0].Length) : d).ToList();
       var text = drawn.Count == 0 ? "." : string.Join("+", drawn).Replace(' ', '_');
 
       if (tile is LinePathBoardTile line)
         text += "[" + Sides((int)line.LinePathValues) + "]";
       else if (tile is BorderPathBoardTile border)
         text += "[" + Sides((int)border.MarkedBorderPath) + "]";
+      else
+        text += ThickerSides(tile.BorderThickness);
 
       return text.PadRight(12);
     }
 
     private static string Sides(int sides) => new string("LTRB".Where((letter, i) => (sides & (1 << i)) != 0).ToArray());
+
+    /// <summary>
+    /// The sides drawn thicker than the tile's thinnest, in [LTRB] form; nothing where all four are alike.
+    /// </summary>
+    private static string ThickerSides(BaseBoardPage.TileBorders borders)
+    {
+      var thickness = new[] { borders.Left, borders.Top, borders.Right, borders.Bottom };
+      var thicker = Enumerable.Range(0, 4).Where(i => thickness[i] > thickness.Min()).Sum(i => 1 << i);
+      return thicker == 0 ? "" : "[" + Sides(thicker) + "]";
+    }
 
     /// <summary>
     /// The board tiles on the screen, one list per row as laid out, left to right.

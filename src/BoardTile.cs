@@ -188,7 +188,7 @@ namespace LogicGames2
 
     protected static Paint BrushPaint(ContentBrush brush, float opacity)
     {
-      var paint = new Paint { Alpha = (int)(255 * opacity) };
+      var paint = new Paint();
 
       switch (brush)
       {
@@ -197,6 +197,7 @@ namespace LogicGames2
         default: paint.Color = AppDelegate.ForegroundBrush; break;
       }
 
+      paint.Alpha = (int)(255 * opacity);
       return paint;
     }
 

@@ -181,11 +181,23 @@ namespace LogicGames2
 		}
 
 		/// <summary>
-		/// The body is empty, so the calls after undo, restart and border taps change nothing on
-		/// screen.
+		/// Each region of exactly 3 tiles holding an 'O' is a finished bed, drawn as forest at 70%
+		/// opacity; the tiles of every other region go back to forest at 50%. Hedge tiles keep theirs.
 		/// </summary>
 		private void FillFlowerBeds()
 		{
+			string borders = RegionHelper.GetBorderLayout(tiles.ToArray());
+
+			foreach (var region in RegionHelper.FindRegionsList(borders, boardSize))
+			{
+				bool isBed = region.Length == 3 && region.Any(t => initialSetup[t] == 'O');
+
+				foreach (var t in region)
+				{
+					if (initialSetup[t] != '#')
+						tiles[t].SetBackgroundItem(BoardTileContentType.Image, null, ImageHelper.forest, ContentBrush.Normal, FillShape.Square, isBed ? 0.7f : 0.5f, true);
+				}
+			}
 		}
 	}
 }

@@ -114,7 +114,9 @@ namespace Android.Graphics
 
     public void DrawText(string text, float x, float y, Paint paint) => drawn.Add("text " + text);
 
-    public void DrawBitmap(Bitmap bitmap, Rect src, RectF dst, Paint paint) => drawn.Add("image " + bitmap?.AssetName);
+    /// <summary>Keeps the bitmap's asset name and, where the paint is not fully opaque, its opacity (as "@70%").</summary>
+    public void DrawBitmap(Bitmap bitmap, Rect src, RectF dst, Paint paint) =>
+      drawn.Add("image " + bitmap?.AssetName + (paint != null && paint.Alpha < 255 ? "@" + Math.Round(paint.Alpha * 100 / 255.0) + "%" : ""));
 
     public void DrawRect(RectF rect, Paint paint) => Shape("rect", paint);
 

@@ -72,6 +72,24 @@ namespace LogicGames2.Tests
       Assert.Equal(1, tile.ContentIndex);
     }
 
+    [Fact]
+    public void KoburinsUndoAfterAHintThatClearsAFullMarkGivesBackTheStartingBoard()
+    {
+      var page = Phone.Open(GameType.Koburin);
+      var tiles = Phone.Tiles(page).Cast<LinePathBoardTile>().ToList();
+      var start = tiles.Select(Phone.Drawn).ToList();
+
+      tiles[0].PerformLongClick();
+      Phone.Touch(tiles[0], TileSide.Right);
+      Phone.Press("Hint");
+      Assert.Equal(0, tiles[0].ContentIndex);
+
+      while (Phone.Field<List<TileStatus>>(page, "puzzleStatus").Count > 0)
+        Phone.Press("Undo");
+
+      Assert.Equal(start, tiles.Select(Phone.Drawn));
+    }
+
     [Theory]
     [InlineData(GameType.FreePlanks, true, "wood horizontal.jpg")]
     [InlineData(GameType.Meadows, true, "forest.png")]
@@ -91,12 +109,37 @@ namespace LogicGames2.Tests
       var region = regions.First(r => r.Any(i => setup[i] == 'O') == withO && !r.All(i => setup[i] == '#'));
       Assert.DoesNotContain(image, Phone.Drawn(tiles[region[0]]));
 
+      WallIn(tiles, region);
+      Assert.All(region, i => Assert.Contains("image Images/TileContent/" + image, Phone.Drawn(tiles[i])));
+    }
+
+    [Fact]
+    public void AFlowerBedWalledInRoundItsFlowerShowsAsABedUntilItsLastWallIsUndone()
+    {
+      var page = Phone.Open(GameType.FlowerBeds);
+      var tiles = Phone.Tiles(page).Cast<BorderPathBoardTile>().ToList();
+      var setup = Phone.Field<string>(page, "initialSetup");
+      var bed = RegionHelper.FindRegionsList(Phone.Field<string>(page, "solutionString"), Phone.Field<int>(page, "boardSize"))
+        .First(r => r.Length == 3 && r.Any(i => setup[i] == 'O'));
+      const string unfinished = "image Images/TileContent/forest.png@50%";
+      Assert.All(bed, i => Assert.Contains(unfinished, Phone.Drawn(tiles[i])));
+
+      WallIn(tiles, bed);
+      Assert.All(bed, i => Assert.Contains("image Images/TileContent/forest.png@70%", Phone.Drawn(tiles[i])));
+
+      Phone.Press("Undo");
+      Assert.All(bed, i => Assert.Contains(unfinished, Phone.Drawn(tiles[i])));
+    }
+
+    /// <summary>
+    /// Touches every side between the region and the rest of the board that has no wall yet.
+    /// </summary>
+    private static void WallIn(List<BorderPathBoardTile> tiles, int[] region)
+    {
       foreach (var i in region)
         foreach (var side in BoardHelper.Sides)
-          if (BoardHelper.GetTileAt(Phone.Tiles(page), side, i) is BoardTile other && !region.Contains(other.Index) && !tiles[i].MarkedBorderPath.HasFlag(side))
+          if (BoardHelper.GetTileAt(tiles.Cast<BoardTile>().ToList(), side, i) is BoardTile other && !region.Contains(other.Index) && !tiles[i].MarkedBorderPath.HasFlag(side))
             Phone.Touch(tiles[i], side);
-
-      Assert.All(region, i => Assert.Contains("image Images/TileContent/" + image, Phone.Drawn(tiles[i])));
     }
 
     [Theory]
