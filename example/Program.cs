@@ -129,7 +129,7 @@ namespace LogicGames2.Example
       tile.Draw(canvas);
 
       var drawn = canvas.Drawn.Where(d => !d.StartsWith("line")).Select(d => d.StartsWith("text ") ? d.Substring(5)
-        : d.StartsWith("image ") ? System.IO.Path.GetFileNameWithoutExtension(d.Split('@')[0]) + d.Substring(d.Split('@')[0].Length) : d).ToList();
+        : d.StartsWith("image ") ? ImageName(d.Substring(6)) : d).ToList();
       var text = drawn.Count == 0 ? "." : string.Join("+", drawn).Replace(' ', '_');
 
       if (tile is LinePathBoardTile line)
@@ -140,6 +140,16 @@ namespace LogicGames2.Example
         text += ThickerSides(tile.BorderThickness);
 
       return text.PadRight(12);
+    }
+
+    /// <summary>
+    /// The image's file name without its folder and extension, then the opacity the canvas kept
+    /// for it, if any ("@70%").
+    /// </summary>
+    private static string ImageName(string image)
+    {
+      var path = image.Split('@')[0];
+      return System.IO.Path.GetFileNameWithoutExtension(path) + image.Substring(path.Length);
     }
 
     private static string Sides(int sides) => new string("LTRB".Where((letter, i) => (sides & (1 << i)) != 0).ToArray());

@@ -136,9 +136,11 @@ namespace LogicGames2.Tests
     /// </summary>
     private static void WallIn(List<BorderPathBoardTile> tiles, int[] region)
     {
+      var boardTiles = tiles.Cast<BoardTile>().ToList();
+
       foreach (var i in region)
         foreach (var side in BoardHelper.Sides)
-          if (BoardHelper.GetTileAt(tiles.Cast<BoardTile>().ToList(), side, i) is BoardTile other && !region.Contains(other.Index) && !tiles[i].MarkedBorderPath.HasFlag(side))
+          if (BoardHelper.GetTileAt(boardTiles, side, i) is BoardTile other && !region.Contains(other.Index) && !tiles[i].MarkedBorderPath.HasFlag(side))
             Phone.Touch(tiles[i], side);
     }
 
