@@ -23,8 +23,8 @@ namespace LogicGames2
 		
     protected override void SetupBoard()
     {
-      // Clue string splits on '|' and '-' into boardSize right-column clues followed by boardSize
-      // bottom-row clues, read in that order below.
+      // Clue string splits on '|' and '-' into boardSize bottom-row clues followed by boardSize
+      // right-column clues, read in that order below.
       string[] outerBoardFixedValues = this.puzzleDetails[2].Split('|', '-');
 
       this.initialSetup = this.puzzleDetails[3];
@@ -44,13 +44,13 @@ namespace LogicGames2
       int tileIndex = 0;
       int outerBoardTileIndex = 0;
       BoardTile tile = null;
-      for (var i = 0; i < boardSize - 1; i++) // Right-hand column
+      for (var i = 0; i < boardSize - 1; i++) // Bottom row
       {
         tile = CreateOuterBoardTile(tileIndex, outerBoardFixedValues[outerBoardTileIndex]);
         AddTileToBoardGrid(tile, boardSize - 1, i);
         outerBoardTileIndex++;
       }
-      for (var j = 0; j < boardSize - 1; j++) // Bottom row
+      for (var j = 0; j < boardSize - 1; j++) // Right-hand column
       {
         tile = CreateOuterBoardTile(tileIndex, outerBoardFixedValues[outerBoardTileIndex]);
         AddTileToBoardGrid(tile, j, boardSize - 1);
