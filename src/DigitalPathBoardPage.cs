@@ -51,7 +51,7 @@ namespace LogicGames2
 			noteInputPanel.AvailableNoteChars = sb.ToString();
 
 			// Subtracting 0.1 keeps boardSize tiles from rounding past the bar width.
-			tileWidth = ((float)MiddleBarView.Frame.Width / (float)boardSize) - 0.1f;
+			tileWidth = ((float)MiddleBarView.Frame.Width / boardSize) - 0.1f;
 			SetupBoardGrid(boardSize, 0);
 
 			int tileIndex = 0;

@@ -22,7 +22,7 @@ namespace LogicGames2
 			solutionString = puzzleDetails[3];
 
 			// Nothing is subtracted here, so adjoining tile borders line up.
-			tileWidth = ((float)MiddleBarView.Frame.Width / (float)boardSize) - 0f;
+			tileWidth = ((float)MiddleBarView.Frame.Width / boardSize) - 0f;
 			SetupBoardGrid(boardSize, 0);
 
 			int tileIndex = 0;

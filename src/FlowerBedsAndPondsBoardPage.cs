@@ -47,7 +47,7 @@ namespace LogicGames2
 			initialSetup = puzzleDetails[2];
 			solutionString = puzzleDetails[3];
 
-			tileWidth = ((float)MiddleBarView.Frame.Width / (float)boardSize) - 0f;
+			tileWidth = ((float)MiddleBarView.Frame.Width / boardSize) - 0f;
 			SetupBoardGrid(boardSize, 0);
 
 			int tileIndex = 0;

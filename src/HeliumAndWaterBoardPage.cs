@@ -26,7 +26,7 @@ namespace LogicGames2
 			bordersLayout = puzzleDetails[2];
 			solutionString = puzzleDetails[3];
 
-			tileWidth = (float)MiddleBarView.Frame.Width / (float)boardSize;
+			tileWidth = (float)MiddleBarView.Frame.Width / boardSize;
 			SetupBoardGrid(boardSize, 0);
 
 			int tileIndex = 0;

@@ -33,7 +33,7 @@ namespace LogicGames2
 			int outerBoardSize = boardSize + 1;
 
 			// The 0.1 reduction keeps the total tile width just under the bar width.
-			tileWidth = ((float)MiddleBarView.Frame.Width / (float)outerBoardSize) - 0.1f;
+			tileWidth = ((float)MiddleBarView.Frame.Width / outerBoardSize) - 0.1f;
 			SetupBoardGrid(outerBoardSize, 0);
 
 			int tileIndex = 0;

@@ -21,7 +21,7 @@ namespace LogicGames2
 			initialSetup = puzzleDetails[2];
 			solutionString = puzzleDetails[3];
 
-			tileWidth = (float)MiddleBarView.Frame.Width / (float)boardSize;
+			tileWidth = (float)MiddleBarView.Frame.Width / boardSize;
 			SetupBoardGrid(boardSize, 0);
 
 			int tileIndex = 0;
@@ -63,7 +63,7 @@ namespace LogicGames2
 			// other.
 			if (status.ContentIndex != sender.ContentIndex)
 			{
-				((BoardTile)sender).ChangeContent(status.ContentIndex);
+				sender.ChangeContent(status.ContentIndex);
 				return true;
 			}
 			else

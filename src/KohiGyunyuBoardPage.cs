@@ -20,7 +20,7 @@ namespace LogicGames2
 			initialSetup = puzzleDetails[2];
 			solutionString = puzzleDetails[3];
 
-			tileWidth = (float)MiddleBarView.Frame.Width / (float)boardSize;
+			tileWidth = (float)MiddleBarView.Frame.Width / boardSize;
 			SetupBoardGrid(boardSize, 0);
 
 			int tileIndex = 0;

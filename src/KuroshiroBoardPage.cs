@@ -28,7 +28,7 @@ namespace LogicGames2
 
       // Tiles are square and fill the middle bar's width, so a board of 5 on a 300-wide bar gives
       // 60 per tile.
-      tileWidth = (float)MiddleBarView.Frame.Width / (float)boardSize;
+      tileWidth = (float)MiddleBarView.Frame.Width / boardSize;
 
       SetupBoardGrid(boardSize, 0);
 

@@ -32,7 +32,7 @@ namespace LogicGames2
       bordersLayout = puzzleDetails[3];
       solutionString = puzzleDetails[4];
 
-      tileWidth = (float)MiddleBarView.Frame.Width / (float)boardSize;
+      tileWidth = (float)MiddleBarView.Frame.Width / boardSize;
 
       SetupBoardGrid(boardSize, 0);
 

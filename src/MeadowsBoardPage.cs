@@ -41,7 +41,7 @@ namespace LogicGames2
       initialSetup = puzzleDetails[2];
       solutionString = puzzleDetails[3];
 
-      tileWidth = (float)MiddleBarView.Frame.Width / (float)boardSize;
+      tileWidth = (float)MiddleBarView.Frame.Width / boardSize;
 
       SetupBoardGrid(boardSize, 0);
 

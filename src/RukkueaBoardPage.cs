@@ -21,7 +21,7 @@ namespace LogicGames2
             this.solutionString = this.puzzleDetails[3];
 
             // Set tile width
-            this.tileWidth = (float)this.MiddleBarView.Frame.Width / (float)boardSize - 0.1f;
+            this.tileWidth = (float)this.MiddleBarView.Frame.Width / boardSize - 0.1f;
 
             // Set grid size
             SetupBoardGrid(boardSize, 0);

@@ -77,22 +77,22 @@ namespace LogicGames2
                 {
                     case Direction.Up:
                         {
-                            scoreContent.TextOffset = new PointF(0, (float)tileWidth / 5f);
+                            scoreContent.TextOffset = new PointF(0, tileWidth / 5f);
                             break;
                         }
                     case Direction.Right:
                         {
-                            scoreContent.TextOffset = new PointF(-(float)tileWidth / 5f, 0);
+                            scoreContent.TextOffset = new PointF(-tileWidth / 5f, 0);
                             break;
                         }
                     case Direction.Down:
                         {
-                            scoreContent.TextOffset = new PointF(0, -(float)tileWidth / 5f);
+                            scoreContent.TextOffset = new PointF(0, -tileWidth / 5f);
                             break;
                         }
                     case Direction.Left:
                         {
-                            scoreContent.TextOffset = new PointF((float)tileWidth / 5f, 0);
+                            scoreContent.TextOffset = new PointF(tileWidth / 5f, 0);
                             break;
                         }
                 }
