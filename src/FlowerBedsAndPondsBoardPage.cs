@@ -74,8 +74,7 @@ namespace LogicGames2
 			{
 				// Each flower tile gets its own random flower image.
 				string flower = ImageHelper.RandomFlower;
-				var foo = tile.SetBackgroundItem2(BoardTileContentType.Image, null, flower, ContentBrush.Normal, FillShape.Square, 1f);
-				foo.ImageZoom = 0.5f;
+				tile.SetBackgroundItem2(BoardTileContentType.Image, null, flower, ContentBrush.Normal, FillShape.Square, 1f).ImageZoom = 0.5f;
 
 				tile.BorderTapped += plankTile_BorderTapped;
 			}

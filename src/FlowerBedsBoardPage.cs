@@ -103,8 +103,7 @@ namespace LogicGames2
 				string flower = ImageHelper.RandomFlower;
 
 				tile.SetBackgroundItem(BoardTileContentType.Image, null, ImageHelper.forest, ContentBrush.Normal, FillShape.Square, 0.5f);
-				var foo = tile.SetBackgroundItem2(BoardTileContentType.Image, null, flower, ContentBrush.Normal, FillShape.Square, 1f);
-				foo.ImageZoom = 0.5f;
+				tile.SetBackgroundItem2(BoardTileContentType.Image, null, flower, ContentBrush.Normal, FillShape.Square, 1f).ImageZoom = 0.5f;
 
 				tile.BorderTapped += plankTile_BorderTapped;
 			}

@@ -51,19 +51,18 @@ namespace LogicGames2
 			// and no tap or hold handlers.
 			if (solutionString[tileIndex] == '#')
 			{
-				BoardTileContent c1 = tile.AddPossibleContent(BoardTileContentType.Image, null, ImageHelper.woodH, ContentBrush.Normal, FillShape.Square, 1f);
-				c1.Opacity = 0.7f;
+				tile.AddPossibleContent(BoardTileContentType.Image, null, ImageHelper.woodH, ContentBrush.Normal, FillShape.Square, 1f).Opacity = 0.7f;
 				tile.CycleContent();
 			}
 			else
 			{
-				BoardTileContent c1 = tile.AddPossibleContent(BoardTileContentType.EmptyUndefined, null, null, ContentBrush.Normal, FillShape.Square, 1f);
-				BoardTileContent c2 = tile.AddPossibleContent(BoardTileContentType.EmptySure, null, null, ContentBrush.Normal, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.EmptyUndefined, null, null, ContentBrush.Normal, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.EmptySure, null, null, ContentBrush.Normal, FillShape.Square, 1f);
 				// Content order matters: CheckSolution and HighlightError expect index 2 to be the
 				// balloon image and index 3 the dumbbell.
-				BoardTileContent c3 = tile.AddPossibleContent(BoardTileContentType.Image, null, ImageHelper.RandomBalloon, ContentBrush.Normal, FillShape.Square, 1f);
-				BoardTileContent c4 = tile.AddPossibleContent(BoardTileContentType.Image, null, ImageHelper.RandomDumbbell, ContentBrush.Normal, FillShape.Square, 1f);
-				BoardTileContent c5 = tile.AddPossibleContent(BoardTileContentType.Note, null, null, ContentBrush.Accent, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.Image, null, ImageHelper.RandomBalloon, ContentBrush.Normal, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.Image, null, ImageHelper.RandomDumbbell, ContentBrush.Normal, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.Note, null, null, ContentBrush.Accent, FillShape.Square, 1f);
 				tile.Tapped += tile_Tapped;
 				tile.Held += tile_Held;
 			}

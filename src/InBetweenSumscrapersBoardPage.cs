@@ -75,11 +75,11 @@ namespace LogicGames2
 			int val = ParseCharEsa(outerBoardFixedValue);
 			if (val != -1)
 			{
-				BoardTileContent c2 = tile.AddPossibleContent(BoardTileContentType.TextFixed, val.ToString(), null, ContentBrush.Subtle, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.TextFixed, val.ToString(), null, ContentBrush.Subtle, FillShape.Square, 1f);
 			}
 			else
 			{
-				BoardTileContent c2 = tile.AddPossibleContent(BoardTileContentType.TextFixed, " ", null, ContentBrush.Subtle, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.TextFixed, " ", null, ContentBrush.Subtle, FillShape.Square, 1f);
 			}
 			tile.CycleContent();
 			tile.SetBorder(TileBorders.NoTileBorders);
@@ -90,15 +90,15 @@ namespace LogicGames2
 		protected override BoardTile CreateBoardTile(int tileIndex)
 		{
 			BoardTile tile = new BoardTile(this, tileWidth, tileIndex);
-			BoardTileContent c1 = tile.AddPossibleContent(BoardTileContentType.EmptyUndefined, null, null, ContentBrush.Normal, FillShape.Square, 1f);
+			tile.AddPossibleContent(BoardTileContentType.EmptyUndefined, null, null, ContentBrush.Normal, FillShape.Square, 1f);
 			// Contents are empty, numbers 1 to boardSize - 2, the building image, then a note;
 			// SelectImage and SelectTextFixedValue rely on these types.
 			for (int i = 0; i < boardSize - 2; i++)
 			{
-				BoardTileContent c2 = tile.AddPossibleContent(BoardTileContentType.TextFixed, (i + 1).ToString(), null, ContentBrush.Normal, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.TextFixed, (i + 1).ToString(), null, ContentBrush.Normal, FillShape.Square, 1f);
 			}
-			BoardTileContent c3 = tile.AddPossibleContent(BoardTileContentType.Image, null, "Images/128/office_building.png", ContentBrush.Normal, FillShape.Square, 1f);
-			BoardTileContent c4 = tile.AddPossibleContent(BoardTileContentType.Note, null, null, ContentBrush.Accent, FillShape.Square, 1f);
+			tile.AddPossibleContent(BoardTileContentType.Image, null, "Images/128/office_building.png", ContentBrush.Normal, FillShape.Square, 1f);
+			tile.AddPossibleContent(BoardTileContentType.Note, null, null, ContentBrush.Accent, FillShape.Square, 1f);
 			tile.Tapped += tile_Tapped;
 			tile.Held += tile_Held;
 

@@ -46,12 +46,12 @@ namespace LogicGames2
 			// Only open cells can be held to cycle between no fill and a full mark.
 			if (initialSetup[tileIndex] == '.')
 			{
-				BoardTileContent c1 = tile.AddPossibleContent(BoardTileContentType.FullSure, null, null, ContentBrush.Normal, FillShape.Square, 1f);
+				tile.AddPossibleContent(BoardTileContentType.FullSure, null, null, ContentBrush.Normal, FillShape.Square, 1f);
 				tile.Held += YalooniqTile_Held;
 			}
 			else
 			{
-				BoardTileContent background = tile.SetBackgroundItem(BoardTileContentType.TextFixed, initialSetup[tileIndex].ToString(), null, ContentBrush.Subtle, FillShape.Square, 1f);
+				tile.SetBackgroundItem(BoardTileContentType.TextFixed, initialSetup[tileIndex].ToString(), null, ContentBrush.Subtle, FillShape.Square, 1f);
 			}
 			tiles.Add(tile);
 			return tile;

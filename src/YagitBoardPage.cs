@@ -42,8 +42,6 @@ namespace LogicGames2
                 }
             }
 
-            // dotRadius is computed but not used below; the dot size comes from stoutDiameter.
-            float dotRadius = tileWidth / 40f;
             float stoutDiameter;
 
             // Dots scale with board size: a fifth of a tile below size 5, a quarter for sizes 5
