@@ -137,15 +137,15 @@ namespace LogicGames2
     {
       string tilesBorderLayoutString = RegionHelper.GetBorderLayout(this.tiles.ToArray());
       List<int[]> sectionsList = RegionHelper.FindRegionsList(tilesBorderLayoutString, this.boardSize);
-      foreach (int[] rowIndexes in sectionsList)
+      foreach (int[] regionIndexes in sectionsList)
       {
         bool ready = false;
         // Only regions of exactly three cells with at least one nail become planks; larger or
         // smaller regions are cleared.
-        if (rowIndexes.Length == 3)
+        if (regionIndexes.Length == 3)
         {
           for (int index = 0; index < 3; index++)
-            if (this.initialSetup[rowIndexes[index]] == 'O') // A nail
+            if (this.initialSetup[regionIndexes[index]] == 'O') // A nail
             {
               ready = true;
               break;
@@ -155,12 +155,12 @@ namespace LogicGames2
         if (ready)
         {
           for (int index = 0; index < 3; index++)
-            this.tiles[rowIndexes[index]].SetBackgroundItem(BaseBoardPage.BoardTileContentType.Image, null, this.woodH, BaseBoardPage.ContentBrush.Normal, FillShape.Square, 1, true);
+            this.tiles[regionIndexes[index]].SetBackgroundItem(BaseBoardPage.BoardTileContentType.Image, null, this.woodH, BaseBoardPage.ContentBrush.Normal, FillShape.Square, 1, true);
         }
         else
         {
-          for (int index = 0; index < rowIndexes.Length; index++)
-            this.tiles[rowIndexes[index]].SetBackgroundItem(BaseBoardPage.BoardTileContentType.EmptyUndefined, null, null, BaseBoardPage.ContentBrush.Normal, FillShape.Square, 1, true);
+          for (int index = 0; index < regionIndexes.Length; index++)
+            this.tiles[regionIndexes[index]].SetBackgroundItem(BaseBoardPage.BoardTileContentType.EmptyUndefined, null, null, BaseBoardPage.ContentBrush.Normal, FillShape.Square, 1, true);
         }
       }
     }

@@ -37,9 +37,9 @@ namespace LogicGames2
 
 			var label = LabelHelper.CreateLabel( this, "Logic Games", FontHelpers.TinyishFont11 );
 
-			var cloudParams = new LinearLayout.LayoutParams( LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent );
-			cloudParams.SetMargins( margin, margin, margin, 0 );
-			label.LayoutParameters = cloudParams;
+			var layoutParams = new LinearLayout.LayoutParams( LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent );
+			layoutParams.SetMargins( margin, margin, margin, 0 );
+			label.LayoutParameters = layoutParams;
 			label.Gravity = Android.Views.GravityFlags.Center;
 			label.TextAlignment = Android.Views.TextAlignment.Center;
 
@@ -57,11 +57,11 @@ namespace LogicGames2
 
 			titleLabel = LabelHelper.CreateLabel( this, "...need to concentrate ?", FontHelpers.BiggerFont28, Android.Views.GravityFlags.Center );
 
-			cloudParams = new LinearLayout.LayoutParams( 0, LinearLayout.LayoutParams.WrapContent );
-			cloudParams.SetMargins( margin, margin, margin, 0 );
-			cloudParams.Weight = 1;
+			layoutParams = new LinearLayout.LayoutParams( 0, LinearLayout.LayoutParams.WrapContent );
+			layoutParams.SetMargins( margin, margin, margin, 0 );
+			layoutParams.Weight = 1;
 
-			titleLabel.LayoutParameters = cloudParams;
+			titleLabel.LayoutParameters = layoutParams;
 
 			layout2.AddView( titleLabel );
 
@@ -73,9 +73,9 @@ namespace LogicGames2
 
 			centralImage.SetImageDrawable( ImageHelper.LoadImage(this, "braintrain") );
 
-			cloudParams = new LinearLayout.LayoutParams( ( SizeHelper.ScreenWidth * 2 ) / 3, ( SizeHelper.ScreenWidth * 2 ) / 3 );
-			cloudParams.SetMargins( margin, margin, margin, margin );
-			centralImage.LayoutParameters = cloudParams;
+			layoutParams = new LinearLayout.LayoutParams( ( SizeHelper.ScreenWidth * 2 ) / 3, ( SizeHelper.ScreenWidth * 2 ) / 3 );
+			layoutParams.SetMargins( margin, margin, margin, margin );
+			centralImage.LayoutParameters = layoutParams;
 
 			layout.AddView( centralImage );
 
@@ -83,11 +83,11 @@ namespace LogicGames2
 
       label2 = LabelHelper.CreateLabel(this, "• No more banners •\r\n• No more videos •\r\n+\r\n• Quick input panel •\r\n\r\nFor the next 5 minutes !", FontHelpers.MidFont18, Android.Views.GravityFlags.Center);
 
-			cloudParams = new LinearLayout.LayoutParams( LinearLayout.LayoutParams.WrapContent, 0 );
-			cloudParams.SetMargins( margin, margin, margin, margin );
-			cloudParams.Weight = 1;
+			layoutParams = new LinearLayout.LayoutParams( LinearLayout.LayoutParams.WrapContent, 0 );
+			layoutParams.SetMargins( margin, margin, margin, margin );
+			layoutParams.Weight = 1;
 
-			label2.LayoutParameters = cloudParams;
+			label2.LayoutParameters = layoutParams;
 
 			label2.TextAlignment = Android.Views.TextAlignment.Center;
 
@@ -108,9 +108,9 @@ namespace LogicGames2
 
       videoButton.BorderWidth = 2;
 
-			cloudParams = new LinearLayout.LayoutParams( SizeHelper.ScreenWidth - margin * 2, SizeHelper.ValueOfHeight( 50 ) );
-			cloudParams.SetMargins( margin, margin, margin, margin );
-			videoButton.LayoutParameters = cloudParams;
+			layoutParams = new LinearLayout.LayoutParams( SizeHelper.ScreenWidth - margin * 2, SizeHelper.ValueOfHeight( 50 ) );
+			layoutParams.SetMargins( margin, margin, margin, margin );
+			videoButton.LayoutParameters = layoutParams;
 
 			videoButton.TextSize = FontHelpers.SmallerFont12;
 

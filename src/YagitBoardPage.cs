@@ -42,21 +42,21 @@ namespace LogicGames2
                 }
             }
 
-            float stoutDiameter;
+            float dotDiameter;
 
             // Dots scale with board size: a fifth of a tile below size 5, a quarter for sizes 5
             // and 6, and a third from size 7 up.
             if (boardSize < 5)
             {
-                stoutDiameter = tileWidth / 5f;
+                dotDiameter = tileWidth / 5f;
             }
             else if (boardSize < 7)
             {
-                stoutDiameter = tileWidth / 4f;
+                dotDiameter = tileWidth / 4f;
             }
             else
             {
-                stoutDiameter = tileWidth / 3f;
+                dotDiameter = tileWidth / 3f;
             }
 
             int dotsSetupIndex = 0;
@@ -74,7 +74,7 @@ namespace LogicGames2
                         // The dot is centred on the grid point at ((x+1)*tileWidth,
                         // (y+1)*tileWidth). With tileWidth 60 and a diameter of 20, tile (0,0)
                         // gives a frame at (50, 50), size 20.
-                        dot.FrameF = new RectangleF((x + 1) * tileWidth - stoutDiameter / 2f, (y + 1) * tileWidth - stoutDiameter / 2f, stoutDiameter, stoutDiameter);
+                        dot.FrameF = new RectangleF((x + 1) * tileWidth - dotDiameter / 2f, (y + 1) * tileWidth - dotDiameter / 2f, dotDiameter, dotDiameter);
                         MiddleBarView.AddView(dot);
                     }
                 }
