@@ -20,8 +20,8 @@ namespace LogicGames2
 
 			// Undo and restart change the borders, so the region colours have to be worked out
 			// again.
-			base.UndoFired += FlowerBedsBoardPage_UndoFired;
-			base.RestartFired += FlowerBedsBoardPage_RestartFired;
+			base.UndoFired += FlowerBedsAndPondsBoardPage_UndoFired;
+			base.RestartFired += FlowerBedsAndPondsBoardPage_RestartFired;
 		}
 
 		protected override void OnPuzzleLoadCompleted()
@@ -32,12 +32,12 @@ namespace LogicGames2
 			FillFlowerBeds();
 		}
 
-		private void FlowerBedsBoardPage_UndoFired(object sender, EventArgs e)
+		private void FlowerBedsAndPondsBoardPage_UndoFired(object sender, EventArgs e)
 		{
 			FillFlowerBeds();
 		}
 
-		private void FlowerBedsBoardPage_RestartFired(object sender, EventArgs e)
+		private void FlowerBedsAndPondsBoardPage_RestartFired(object sender, EventArgs e)
 		{
 			FillFlowerBeds();
 		}
@@ -76,18 +76,18 @@ namespace LogicGames2
 				string flower = ImageHelper.RandomFlower;
 				tile.SetBackgroundItem2(BoardTileContentType.Image, null, flower, ContentBrush.Normal, FillShape.Square, 1f).ImageZoom = 0.5f;
 
-				tile.BorderTapped += plankTile_BorderTapped;
+				tile.BorderTapped += flowerBedTile_BorderTapped;
 			}
 			else
 			if (initialSetup[tileIndex] == '#')
 			{
 				tile.SetBackgroundItem2(BoardTileContentType.Image, null, ImageHelper.forest_lighter, ContentBrush.Normal, FillShape.Square, 1f);
 
-				tile.BorderTapped += plankTile_BorderTapped;
+				tile.BorderTapped += flowerBedTile_BorderTapped;
 			}
 			else
 			{
-				tile.BorderTapped += plankTile_BorderTapped;
+				tile.BorderTapped += flowerBedTile_BorderTapped;
 			}
 
 			tiles.Add(tile);
@@ -98,7 +98,7 @@ namespace LogicGames2
 		/// <summary>
 		/// Lets the base toggle the border, then recolours the regions.
 		/// </summary>
-		protected bool plankTile_BorderTapped(BorderPathBoardTile sender, TileSide tapPosition)
+		protected bool flowerBedTile_BorderTapped(BorderPathBoardTile sender, TileSide tapPosition)
 		{
 			var r = tile_BorderTapped(sender, tapPosition);
 

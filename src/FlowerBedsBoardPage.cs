@@ -105,7 +105,7 @@ namespace LogicGames2
 				tile.SetBackgroundItem(BoardTileContentType.Image, null, ImageHelper.forest, ContentBrush.Normal, FillShape.Square, 0.5f);
 				tile.SetBackgroundItem2(BoardTileContentType.Image, null, flower, ContentBrush.Normal, FillShape.Square, 1f).ImageZoom = 0.5f;
 
-				tile.BorderTapped += plankTile_BorderTapped;
+				tile.BorderTapped += flowerBedTile_BorderTapped;
 			}
 			else
 			if (initialSetup[tileIndex] == '#')
@@ -116,7 +116,7 @@ namespace LogicGames2
 			{
 				tile.SetBackgroundItem(BoardTileContentType.Image, null, ImageHelper.forest, ContentBrush.Normal, FillShape.Square, 0.5f);
 
-				tile.BorderTapped += plankTile_BorderTapped;
+				tile.BorderTapped += flowerBedTile_BorderTapped;
 			}
 
 
@@ -125,7 +125,7 @@ namespace LogicGames2
 			return tile;
 		}
 
-		protected bool plankTile_BorderTapped(BorderPathBoardTile sender, TileSide tapPosition)
+		protected bool flowerBedTile_BorderTapped(BorderPathBoardTile sender, TileSide tapPosition)
 		{
 			switch (tapPosition)
 			{

@@ -41,13 +41,13 @@ namespace LogicGames2
 		{
 			LinePathBoardTile tile = new LinePathBoardTile(this, tileWidth, tileIndex, ContentBrush.Accent, 0.8f, 14f);
 			tile.BorderTapped += tile_BorderTapped;
-			tile.RestoreStatusTriggered += YalooniqTile_RestoreStatusTriggered;
+			tile.RestoreStatusTriggered += KoburinTile_RestoreStatusTriggered;
 			tile.SetBorder(TileBorders.MinTileBorders);
 			// Only open cells can be held to cycle between no fill and a full mark.
 			if (initialSetup[tileIndex] == '.')
 			{
 				tile.AddPossibleContent(BoardTileContentType.FullSure, null, null, ContentBrush.Normal, FillShape.Square, 1f);
-				tile.Held += YalooniqTile_Held;
+				tile.Held += KoburinTile_Held;
 			}
 			else
 			{
@@ -57,7 +57,7 @@ namespace LogicGames2
 			return tile;
 		}
 
-		protected bool YalooniqTile_RestoreStatusTriggered(LinePathBoardTile sender, TileStatus status)
+		protected bool KoburinTile_RestoreStatusTriggered(LinePathBoardTile sender, TileStatus status)
 		{
 			// A content change is undone before any border change, since a status holds one or the
 			// other.
@@ -73,7 +73,7 @@ namespace LogicGames2
 			}
 		}
 
-		protected void YalooniqTile_Held(object sender, EventArgs e)
+		protected void KoburinTile_Held(object sender, EventArgs e)
 		{
 			BoardTile tile = (BoardTile)sender;
 			TileStatus status = tile.CycleContent();
